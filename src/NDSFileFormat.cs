@@ -115,26 +115,35 @@ namespace DiffExtract
         {
             using (Stream file = new FileStream(fileName, FileMode.Open, FileAccess.Read))
             {
-                // The buffer length comes from the struct layout (512 bytes), so adding or
-                // resizing a field changes how much of the file is read.
-                byte[] source = new byte[Marshal.SizeOf(typeof(NDSFileFormat.Header))];
-                file.Position = 0;
-                // A file shorter than the header leaves the rest of the buffer zero.
-                file.Read(source, 0, source.Length);
+                m_Header = (NDSFileFormat.Header)ReadStruct(file, 0, typeof(NDSFileFormat.Header));
+                m_Banner = (NDSFileFormat.Banner)ReadStruct(file, m_Header.BannerAddress, typeof(NDSFileFormat.Banner));
+            }
+        }
 
-                // PtrToStructure reads only from a pointer, so the bytes are first copied into
-                // unmanaged memory. The ByValArray fields get new managed arrays.
-                IntPtr pnt = Marshal.AllocHGlobal(source.Length);
-                try
-                {
-                    Marshal.Copy(source, 0, pnt, source.Length);
-                    m_Header = (NDSFileFormat.Header)Marshal.PtrToStructure(pnt, typeof(NDSFileFormat.Header));
-                }
-                finally
-                {
-                    // Freeing in finally releases the block even when marshalling throws.
-                    Marshal.FreeHGlobal(pnt);
-                }
+        /// <summary>
+        /// Marshals the bytes at the given file position into a struct of the given type.
+        /// </summary>
+        private static object ReadStruct(Stream file, long position, Type type)
+        {
+            // The buffer length comes from the struct layout (512 bytes for the header, 2112 for
+            // the banner), so adding or resizing a field changes how much of the file is read.
+            byte[] source = new byte[Marshal.SizeOf(type)];
+            file.Position = position;
+            // A file that ends early leaves the rest of the buffer zero.
+            file.Read(source, 0, source.Length);
+
+            // PtrToStructure reads only from a pointer, so the bytes are first copied into
+            // unmanaged memory. The ByValArray fields get new managed arrays.
+            IntPtr pnt = Marshal.AllocHGlobal(source.Length);
+            try
+            {
+                Marshal.Copy(source, 0, pnt, source.Length);
+                return Marshal.PtrToStructure(pnt, type);
+            }
+            finally
+            {
+                // Freeing in finally releases the block even when marshalling throws.
+                Marshal.FreeHGlobal(pnt);
             }
         }
     }

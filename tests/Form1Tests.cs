@@ -9,9 +9,9 @@ namespace DiffExtract.Tests
     public class Form1Tests
     {
         [Fact]
-        public void OpenFileListsTitleAndCodeAsText()
+        public void OpenFileListsTitleCodeAndBannerTitleAsText()
         {
-            byte[] rom = new byte[512];
+            byte[] rom = NDSFileFormatTests.RomWithBanner(512, "ja", "English title");
             Encoding.ASCII.GetBytes("TESTGAME").CopyTo(rom, 0);
             Encoding.ASCII.GetBytes("ABCE").CopyTo(rom, 12);
             string fileName = Path.GetTempFileName();
@@ -25,6 +25,7 @@ namespace DiffExtract.Tests
                     .Select(item => new[] { item.SubItems[0].Text, item.SubItems[1].Text }).ToArray();
                 Assert.Contains(new[] { "GameTitle", "TESTGAME" }, rows);
                 Assert.Contains(new[] { "GameCode", "ABCE" }, rows);
+                Assert.Contains(new[] { "EnglishString", "English title" }, rows);
             }
             File.Delete(fileName);
         }
