@@ -82,7 +82,7 @@ namespace DiffExtract
         /// With the Unicode char set each 128-character name takes 256 bytes. The six names span
         /// 1536 bytes after the 576-byte icon part, so the banner is 2112 bytes in total.
         /// </summary>
-        [StructLayout(LayoutKind.Sequential, Pack = 2, CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+        [StructLayout(LayoutKind.Sequential, Pack = 2, CharSet = CharSet.Unicode)]
         public struct Banner
         {
             public ushort Version;
